@@ -13,9 +13,11 @@ public class GameManager : MonoBehaviour {
 		
 	void Start () 
 	{
-		// Reset runs before SetRandomRange, so the first ball always picks from two colours.
-		Reset ();
 		SetRandomRange ();
+		Reset ();
+		// A level starts unpaused, so the ball scripts read swipes, and scores from zero.
+		PlayerPrefs.SetString("Pause","false");
+		PlayerPrefs.SetInt("Score",0);
 
 		GameObject[] allobj = GameObject.FindObjectsOfType<GameObject> ();
 		foreach (var item in allobj) {
@@ -99,6 +101,23 @@ public class GameManager : MonoBehaviour {
 		// Levels outside 1–9 keep the current value.
 		default:break;}
 
+	}
+	/// <summary>
+	/// Sent when a target falls or the ball finds the target hole. Once no Barrel, Cone or TV is
+	/// left, the timer stops, the scores are added and the next level of the mode is unlocked.
+	/// </summary>
+	void CheckLevelCompleted(){
+		if (GameObject.FindWithTag("Barrel") || GameObject.FindWithTag("Cone") || GameObject.FindWithTag("TV")) {
+			return;
+		}
+		TimeManager.instance.gameObject.SendMessage("TimerFalse");
+		TimeManager.instance.gameObject.SendMessage("GetT");
+		PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("Score") + PlayerPrefs.GetInt("TimeBonus"));
+		string unlockKey = PlayerPrefs.GetString("Mode") == "RollerBall" ? "TotalLevelUnlockR" : "TotalLevelUnlockK";
+		if (PlayerPrefs.GetInt(unlockKey) < PlayerPrefs.GetInt("Level") + 1) {
+			PlayerPrefs.SetInt(unlockKey,PlayerPrefs.GetInt("Level") + 1);
+		}
+		Application.LoadLevel("LevelResult");
 	}
 	void ShowHint() {
 		

@@ -30,6 +30,7 @@ public class Menu : MonoBehaviour {
 	
 	private string menuType;
 	public Texture lockGui;
+	private Texture[] levelTexture;
 	
 	private float buildTexPageWidth = 800f;		//Change to your build texture page width
 	private float buildTexPageHeight = 1280f;	//Change to your build texture page height
@@ -38,6 +39,7 @@ public class Menu : MonoBehaviour {
 	void Start () {
 
 			FindAdController();
+			levelTexture = level.Select(l => l.texture).ToArray();
 			GuiTextureSizer(miniBallGui, 362f, 96f);
 			GuiTextureSizer(freeGui, 61f, 25f);
 			GuiTextureSizer(mirrorGui, 524f, 778f);
@@ -305,8 +307,10 @@ public class Menu : MonoBehaviour {
 		// Indices from unlocked count + 1 upward get locked, e.g. 3 unlocked locks index 4 and
 		// higher, leaving 1 to 3 open.
 		int lvl = PlayerPrefs.GetInt("TotalLevelUnlockR") + 1;	// add 1 because array starts at 0
-		// Textures are only ever set to locked here, never restored, so locks from the other mode
-		// stay until the scene reloads.
+		// Unlocked levels get their own texture back, so locks from the other mode do not stay.
+		for (int i=1;i<lvl && i<level.Length;i++ ) {
+			level[i].texture = levelTexture[i];
+		}
 		for (int i=lvl;i<level.Length;i++ ) {
 			Debug.Log (i);
 			level[i].texture = lockGui;
@@ -319,6 +323,9 @@ public class Menu : MonoBehaviour {
 		}
 		
 		int lvl = PlayerPrefs.GetInt("TotalLevelUnlockK") + 1;	// add 1 because array starts at 0
+		for (int i=1;i<lvl && i<level.Length;i++ ) {
+			level[i].texture = levelTexture[i];
+		}
 		for (int i=lvl;i<level.Length;i++ ) {
 			Debug.Log (i);
 			level[i].texture = lockGui;

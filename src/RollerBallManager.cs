@@ -68,12 +68,12 @@ public class RollerBallManager : MonoBehaviour
 
 	private void CheckCollision (float firstP, float secondP, float xangle, Vector2 lessSwipe)
 	{
-		// ballHitCount is never changed here, so this guard always passes and every upward swipe
-		// adds force again.
+		// Each ball launches only once. Later swipes on this ball are ignored.
 		if (ballHitCount == 0) {
 			transform.GetComponent<Rigidbody> ().AddRelativeForce (firstP, 0f, secondP);
 			// Fallback reload if the ball touches nothing that schedules one within 5 seconds.
 			Invoke ("DestroyAndLoadBalls", 5f);
+			ballHitCount++;
 		}
 	}
 

@@ -37,8 +37,7 @@ public class TimeManager : MonoBehaviour {
 
 	}
 	private void SetBonus(){
-		// Lower elapsed time earns more: 15 gives 1000, 35 gives 250; values between 60 and 61
-		// match no branch and keep the previous bonus.
+		// Lower elapsed time earns more: 15 gives 1000, 35 gives 250; anything over 60 gives 50.
 		if(guiTime <= 20)
 			PlayerPrefs.SetInt("TimeBonus",1000);
 		else if(guiTime <=30)
@@ -47,7 +46,7 @@ public class TimeManager : MonoBehaviour {
 			PlayerPrefs.SetInt("TimeBonus",250);
 		else if(guiTime <=60)
 			PlayerPrefs.SetInt ("TimeBonus",120);
-		else if(guiTime >=61)
+		else
 			PlayerPrefs.SetInt ("TimeBonus",50);
 	}
 
