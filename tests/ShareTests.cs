@@ -16,7 +16,9 @@ public class ShareTests : HostTest
 	{
 		Start ("LevelResult");
 		Do ("wait 0.1");
-		var png = File.ReadAllBytes (Assert.Single (Pictures ()));
+		string path = Assert.Single (Pictures ());
+		Assert.Matches (@"[0-9]{4}-[0-9]{2}-[0-9]{2}-[0-9]{6}\.png$", path);
+		var png = File.ReadAllBytes (path);
 		Assert.Equal (new byte[] { 0, 0, 3, 32, 0, 0, 5, 0 }, png.Skip (16).Take (8).ToArray ());
 		Saw ("[android] com.example.com.galrotor.sharefunda.MainActivity.ShareMeClick(currentActivity)");
 
