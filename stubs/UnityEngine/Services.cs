@@ -86,11 +86,12 @@ namespace UnityEngine
 
 		static Dictionary<string, object> Values {
 			get {
-				if (loadedFrom != FilePath) {
-					loadedFrom = FilePath;
+				string file = FilePath;
+				if (loadedFrom != file) {
+					loadedFrom = file;
 					values = new Dictionary<string, object> ();
-					if (File.Exists (FilePath))
-						foreach (var line in File.ReadAllLines (FilePath).Select (l => l.Split ('\t')))
+					if (File.Exists (file))
+						foreach (var line in File.ReadAllLines (file).Select (l => l.Split ('\t')))
 							values [line [0]] = line [1] == "int" ? int.Parse (line [2]) : (object)line [2];
 				}
 				return values;
@@ -120,12 +121,13 @@ namespace UnityEngine
 		static void Save (string key, object value)
 		{
 			Values [key] = value;
-			File.WriteAllLines (FilePath, values.Select (p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
+			File.WriteAllLines (loadedFrom, values.Select (p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
 		}
 	}
 
 	public static class Application
 	{
+		static string createdDataPath;
 		public static string loadedLevelName { get; internal set; }
 		public static bool isEditor { get { return false; } }
 
@@ -133,7 +135,10 @@ namespace UnityEngine
 		public static string persistentDataPath {
 			get {
 				var path = Path.GetFullPath (Environment.GetEnvironmentVariable ("GAME_DATA_DIR") ?? "data");
-				Directory.CreateDirectory (path);
+				if (path != createdDataPath) {
+					Directory.CreateDirectory (path);
+					createdDataPath = path;
+				}
 				return path;
 			}
 		}
