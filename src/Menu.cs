@@ -160,9 +160,8 @@ public class Menu : MonoBehaviour {
 	
 	private void DeTweenLevel () {
 		
-		// Leaves menuType as "Level", so the level buttons still react until TweenMode runs 0.52 s
-		// later.
-		menuType = "Level";
+		// The level buttons stop reacting at once; the mode buttons stay off screen until TweenMode.
+		menuType = "Mode";
 		iTween.MoveTo(backLevel.gameObject,iTween.Hash("x",1.5,"time", 0.2, "delay", 0.35 ,"easetype","easeInSine"));
 		iTween.MoveTo(selectlevel.gameObject,iTween.Hash("y",1.5,"time", 0.2, "delay", 0.35 ,"easetype","easeInSine"));
 		iTween.MoveTo(soundOn.gameObject,iTween.Hash("y",0.03,"time", 3, "delay", 0.35 ,"easetype","spring"));

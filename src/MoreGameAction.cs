@@ -90,7 +90,7 @@ public class MoreGameAction : MonoBehaviour
 		GuiTextureSizer(moregameJoystic,98.0f,61.0f);
 	}
 	
-	private int sameIdNo;
+	private int sameIdNo=5;
 	IEnumerator Start ()
 	{
 		DontDestroyOnLoad(gameObject);
@@ -214,7 +214,7 @@ public class MoreGameAction : MonoBehaviour
 	void Update ()
 	{
 		// Keeps the slot that points at this game showing the sixth game's image and link;
-		// sameIdNo stays 0 when no id matches, so slot 0 is overwritten.
+		// sameIdNo stays 5 when no id matches, so no slot is overwritten.
 		if(Moregame[sameIdNo].texture!=Moregame[5].texture)
 		{
 			Moregame[sameIdNo].texture=Moregame[5].texture;
@@ -227,9 +227,8 @@ public class MoreGameAction : MonoBehaviour
 	
 	void ButtonClick()
 	{
-		// Moregame has eight slots but gameUrl only seven entries, so a hit on the last slot would
-		// index past the array.
-		for(int i=0;i<Moregame.Length;i++)
+		// Only the six slots that have a game link react; Moregame's last two have none.
+		for(int i=0;i<gameUrl.Length-1;i++)
 		{
 			
 			if (Moregame[i].GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && MoreGameP.activeInHierarchy) 

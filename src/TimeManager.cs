@@ -81,8 +81,9 @@ public class TimeManager : MonoBehaviour {
 	void OnGUI () {
 		GUI.skin = TimeSkin;
 		if (!timerfalse && PlayerPrefs.GetString ("HelpShowing") != "true") {
-			// The clock runs at half real speed: 10 real seconds add 5.
-			guiTime += (Time.deltaTime / 2);
+			// OnGUI runs for each GUI event, so the clock counts a frame only on its repaint.
+			if (Event.current.type == EventType.Repaint)
+				guiTime += Time.deltaTime;
 			// countDownSeconds is never set, so it is 0 and restSeconds is minus the elapsed time.
 			restSeconds = countDownSeconds - guiTime;
 			if (restSeconds == 60) {

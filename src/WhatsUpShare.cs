@@ -20,14 +20,18 @@ public class WhatsUpShare : MonoBehaviour {
 		string destination=Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png");
 		File.WriteAllBytes(destination,bytes);
 
-		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" +destination);
-		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity =unity.GetStatic<AndroidJavaObject>("currentActivity");
-		
-		// Sharing goes to a Java static method, which receives only the current activity.
-		jo = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
-		jo.CallStatic ("ShareMeClick",currentActivity);
+		// Android calls only work on a device, as in ShareScreenshot.
+		if(!Application.isEditor)
+		{
+			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" +destination);
+			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity =unity.GetStatic<AndroidJavaObject>("currentActivity");
+			
+			// Sharing goes to a Java static method, which receives only the current activity.
+			jo = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
+			jo.CallStatic ("ShareMeClick",currentActivity);
+		}
 		
 	}
 	void SpecialShare (){
@@ -61,7 +65,7 @@ public class WhatsUpShare : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Play The Best Ball Game https://play.google.com/store/apps/details?id=com.galrotor.miniballfree");
 			intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Play The Best Ball Game");
 			
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity =unity.GetStatic<AndroidJavaObject>("currentActivity");
 			

@@ -67,6 +67,15 @@ public class KnockDownTests : HostTest
 		Assert.Null (Find ("Stuff1"));
 	}
 
+	[Fact]
+	public void TheClockCountsEachFrameOnceWhateverTheTouches ()
+	{
+		StartLevel ();
+		for (int i = 0; i < 15; i++)
+			Do ("click 10 10");
+		Assert.Equal (Time.time, TimeManager.guiTime, 2);
+	}
+
 	[Theory]
 	[InlineData (0, 2)]
 	[InlineData (5, 5)]

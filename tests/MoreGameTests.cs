@@ -30,6 +30,27 @@ public class MoreGameTests : HostTest
 	}
 
 	[Fact]
+	public void WhenTheListDoesNotNameThisGameNoSlotIsOverwritten ()
+	{
+		Start ("Splash");
+		MoreGame ().packId = "anothergame";
+		Do ("wait 2.1", "tap moregameGui", "tap Moregame0");
+		Assert.Equal ("moregame1", MoreGame ().Moregame [0].texture.name);
+		Saw ("[open] market://details?id=com.galrotor.moregame1");
+	}
+
+	[Fact]
+	public void TheSlotsWithoutAGameLinkDoNothing ()
+	{
+		Start ("Splash");
+		Do ("wait 2.1");
+		MoreGame ().Moregame [6].pixelInset = new Rect (0f, 0f, 100f, 100f);
+		MoreGame ().Moregame [7] = null;
+		Do ("tap moregameGui", "click 50 50", "wait 0.1");
+		Assert.DoesNotContain (Engine.Lines, l => l.StartsWith ("[error]") || l.StartsWith ("[open]"));
+	}
+
+	[Fact]
 	public void EscapeShowsTheExitPage ()
 	{
 		Start ("Splash");

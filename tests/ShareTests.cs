@@ -28,7 +28,7 @@ public class ShareTests : HostTest
 		Do ("wait 0.04");
 		string uri = "parse(file://" + Assert.Single (Pictures ()) + ")";
 		Saw ("[android] android.content.Intent.putExtra(EXTRA_STREAM, " + uri + ")",
-			"[android] android.content.Intent.setType(image/jpeg)",
+			"[android] android.content.Intent.setType(image/png)",
 			"[android] currentActivity.startActivity(android.content.Intent)");
 		Assert.Contains (Engine.Lines, l => l.StartsWith ("[android] android.content.Intent.putExtra(EXTRA_TEXT, "));
 		Assert.Contains (Engine.Lines, l => l.StartsWith ("[android] android.content.Intent.putExtra(EXTRA_SUBJECT, "));

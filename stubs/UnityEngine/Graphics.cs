@@ -102,6 +102,21 @@ namespace UnityEngine
 		public static Color color;
 	}
 
+	public enum EventType
+	{
+		MouseDown,
+		MouseUp,
+		Repaint,
+		Layout
+	}
+
+	/// <summary>The GUI event that the current OnGUI call handles.</summary>
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
 	public class Material : Object
 	{
 	}
