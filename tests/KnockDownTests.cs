@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 9 and 10: the knock-down game, its level timer and bonus, and level completion.</summary>
+/// <summary>The knock-down game, its level timer and bonus, and level completion.</summary>
 public class KnockDownTests : HostTest
 {
 	void StartLevel ()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: the start and its ads, the menu and level select, the sound switch, Play Games.</summary>
+/// <summary>The start and its ads, the menu and level select, the sound switch, Play Games.</summary>
 public class MenuTests : HostTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the more-games panel and the exit prompt, with and without the games list.</summary>
+/// <summary>The more-games panel and the exit prompt, with and without the games list.</summary>
 public class MoreGameTests : HostTest
 {
 	static MoreGameAction MoreGame ()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: the screenshot share on LevelResult.</summary>
+/// <summary>The screenshot share on LevelResult.</summary>
 public class ShareTests : HostTest
 {
 	string[] Pictures ()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: the roller-ball game and the colour-match throw.</summary>
+/// <summary>The roller-ball game and the colour-match throw.</summary>
 public class ThrowTests : HostTest
 {
 	static readonly string[] firstFour = { "Red (Instance)", "Blue (Instance)", "Green (Instance)", "Yellow (Instance)" };
