@@ -101,9 +101,9 @@ public class BallManager : MonoBehaviour {
 	void LoadRandomTile(Transform pos){
 		GameObject g=  Instantiate(Resources.Load("Tile")) as GameObject;
 		g.transform.position=new Vector3(pos.position.x,tileY,pos.position.z);
-		g.transform.localScale=pos.gameObject.transform.localScale;
+		g.transform.localScale=pos.localScale;
 		// GameManager looks the tile up by this name to recolour it.
-		g.gameObject.name="TileGenerated";
+		g.name="TileGenerated";
 	
 
 	}

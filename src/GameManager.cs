@@ -36,7 +36,7 @@ public class GameManager : MonoBehaviour {
 						LoadBallAndTile ();
 				} 
 		else {
-			Destroy (Player.gameObject);
+			Destroy (Player);
 			LoadBallAndTile ();
 			
 		}
@@ -45,21 +45,21 @@ public class GameManager : MonoBehaviour {
 	void Reset(){
 		Player = Instantiate(Resources.Load("Ball")) as GameObject;
 		ChooseRandom (Player);
-		Player.gameObject.name="Ball";
+		Player.name="Ball";
 	}
 	void LoadBallAndTile(){
 
 		Player = Instantiate(Resources.Load("Ball")) as GameObject;
 		ChooseRandom (Player);
 		
-		Player.gameObject.name="Ball";
+		Player.name="Ball";
 
 		// Recolours only the newest replacement tile. Renaming it to "Tile" stops it from being
 		// picked again.
 		if(GameObject.Find("TileGenerated")){
 			GameObject Tile2 =  GameObject.Find("TileGenerated");
 			ChooseRandom(Tile2);
-			Tile2.gameObject.name="Tile";
+			Tile2.name="Tile";
 		}
 		
 	}

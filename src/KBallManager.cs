@@ -180,8 +180,8 @@ public class KBallManager : MonoBehaviour {
 
 		GameObject g=  Instantiate(Resources.Load("Tile")) as GameObject;
 		g.transform.position=new Vector3(pos.position.x,tileY,pos.position.z);
-		g.transform.localScale=pos.gameObject.transform.localScale;
-		g.gameObject.name="TileGenerated";
+		g.transform.localScale=pos.localScale;
+		g.name="TileGenerated";
 		
 		
 	}

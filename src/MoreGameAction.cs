@@ -138,12 +138,12 @@ public class MoreGameAction : MonoBehaviour
 			// handled, other values leave sizes and positions unchanged.
 			currentMoreGame=int.Parse(noOfMg);
 
-			gameUrl[1]=comMarketLink+appId1.ToString();
-			gameUrl[2]=comMarketLink+appId2.ToString();
-			gameUrl[3]=comMarketLink+appId3.ToString();
-			gameUrl[4]=comMarketLink+appId4.ToString();
-			gameUrl[5]=comMarketLink+appId5.ToString();
-			gameUrl[6]=comMarketLink+appId6.ToString();
+			gameUrl[1]=comMarketLink+appId1;
+			gameUrl[2]=comMarketLink+appId2;
+			gameUrl[3]=comMarketLink+appId3;
+			gameUrl[4]=comMarketLink+appId4;
+			gameUrl[5]=comMarketLink+appId5;
+			gameUrl[6]=comMarketLink+appId6;
 			
 			
 			StartCoroutine (LoadTexture (Moregame[0].gameObject,comImageLink+appId1+".jpg"));
@@ -240,7 +240,7 @@ public class MoreGameAction : MonoBehaviour
 		
 		if(closeMoregame.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && MoreGameP.activeInHierarchy)
 		{
-			MoreGameP.gameObject.SetActive(false);
+			MoreGameP.SetActive(false);
 			AudioSource.PlayClipAtPoint(Resources.Load("ButtonClick") as AudioClip,GameObject.FindWithTag("MainCamera").transform.position);
 			Invoke("MoreGameFalse",0.8f);
 		}
@@ -261,14 +261,14 @@ public class MoreGameAction : MonoBehaviour
 		}
 		if(noGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && ExitPage.activeInHierarchy)
 		{
-			ExitPage.gameObject.SetActive(false);
+			ExitPage.SetActive(false);
 			Invoke("MoreGameFalse",0.8f);
 			AudioSource.PlayClipAtPoint(Resources.Load("ButtonClick") as AudioClip,GameObject.FindWithTag("MainCamera").transform.position);
 		}
 		if(rateBtn.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && ExitPage.activeInHierarchy)
 		{
 			// Rating link is the fixed store prefix plus this game's packId.
-			Application.OpenURL("market://details?id=com.galrotor."+packId);
+			Application.OpenURL(comMarketLink+packId);
 		}
 		if(playNowText.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && ExitPage.activeInHierarchy)
 		{

@@ -17,7 +17,7 @@ public class OnTriggerStuff : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider col) {
 		if (col.gameObject.name == "Ball") {
-			Destroy(transform.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

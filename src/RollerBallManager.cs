@@ -128,8 +128,8 @@ public class RollerBallManager : MonoBehaviour
 	{
 		GameObject Tile = Instantiate (Resources.Load ("Tile")) as GameObject;
 		Tile.transform.position = new Vector3 (pos.position.x, tileY, pos.position.z);
-		Tile.transform.localScale = pos.gameObject.transform.localScale;
-		Tile.gameObject.name = "TileGenerated";
+		Tile.transform.localScale = pos.localScale;
+		Tile.name = "TileGenerated";
 	}
 
 	private void DestroyAndLoadBalls ()

@@ -37,19 +37,19 @@ public class SoundOnOff : MonoBehaviour {
 		// Any stored value other than "On", including none, mutes audio and shows the off icon.
 		if (PlayerPrefs.GetString ("Sound") != "On") {
 			AudioListener.volume = 0;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture=OffTexture;
+			transform.GetComponent<GUITexture>().texture=OffTexture;
 		}
 
 		else {
 			AudioListener.volume = 1;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture=onTexture;
+			transform.GetComponent<GUITexture>().texture=onTexture;
 		}
 	}
 
 	private void SwitchSound()
 	{
 		if (PlayerPrefs.GetString ("Sound") != "On") {
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture=onTexture;
+			transform.GetComponent<GUITexture>().texture=onTexture;
 			Debug.Log("On");
 			PlayerPrefs.SetString("Sound","On");
 			AudioListener.volume = 1;
@@ -57,7 +57,7 @@ public class SoundOnOff : MonoBehaviour {
 
 		else {
 			AudioListener.volume = 0;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture=OffTexture;
+			transform.GetComponent<GUITexture>().texture=OffTexture;
 
 			PlayerPrefs.SetString("Sound","Off");
 			Debug.Log("Off");
