@@ -45,19 +45,19 @@ public class BallManager : MonoBehaviour {
 			// normalised x times 400, so at most ±400.
 			float tempY = currentSwipe.y;
 			currentSwipe.Normalize ();
-			CheckCollision (currentSwipe.x * 400, 1000 * (tempY / 1000), currentSwipe.x * 100, lessSwipe);
+			LaunchBall (currentSwipe.x * 400, 1000 * (tempY / 1000), currentSwipe.x * 100, lessSwipe);
 			Debug.Log (currentSwipe.y / 1000);
 
 			Debug.Log (currentSwipe.y);
 		}
 	}
-	void CheckCollision(float firstP,float secondP, float xangle, Vector2 lessSwipe){
+	void LaunchBall(float sideForce,float swipeForce, float xangle, Vector2 lessSwipe){
 
 		// Each ball launches only once. Later swipes on this ball are ignored.
 		if (ballHitCount==0) {
 			// The force is in the ball's local axes, with z fixed at 500. A press and release on
 			// the same spot still pushes the ball straight forward.
-			GetComponent<Rigidbody> ().AddRelativeForce(firstP,secondP,500);
+			GetComponent<Rigidbody> ().AddRelativeForce(sideForce,swipeForce,500);
 
 			ballHitCount=ballHitCount+1;
 		}

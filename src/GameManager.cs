@@ -57,9 +57,9 @@ public class GameManager : MonoBehaviour {
 		// Recolours only the newest replacement tile. Renaming it to "Tile" stops it from being
 		// picked again.
 		if(GameObject.Find("TileGenerated")){
-			GameObject Tile2 =  GameObject.Find("TileGenerated");
-			ChooseRandom(Tile2);
-			Tile2.name="Tile";
+			GameObject generatedTile =  GameObject.Find("TileGenerated");
+			ChooseRandom(generatedTile);
+			generatedTile.name="Tile";
 		}
 		
 	}

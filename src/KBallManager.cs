@@ -57,17 +57,17 @@ public class KBallManager : MonoBehaviour {
 			float tempY = currentSwipe.y;
 			currentSwipe.Normalize ();
 			// Sideways force is normalised x times 300, so at most ±300.
-			CheckCollision (currentSwipe.x * 300, 1000 * (tempY / 750), currentSwipe.x * 100, lessSwipe);
+			LaunchBall (currentSwipe.x * 300, 1000 * (tempY / 750), currentSwipe.x * 100, lessSwipe);
 			Debug.Log (currentSwipe.y / 1000);
 			
 			Debug.Log (currentSwipe.y);
 		}
 	}
-	void CheckCollision(float firstP,float secondP, float xangle, Vector2 lessSwipe){
+	void LaunchBall(float sideForce,float swipeForce, float xangle, Vector2 lessSwipe){
 		
 		if (ballHitCount==0) {
 			AudioSource.PlayClipAtPoint(Resources.Load<AudioClip>("Swipe"), GameObject.FindWithTag("MainCamera").transform.position);
-			GetComponent<Rigidbody> ().AddRelativeForce(firstP,secondP,800);
+			GetComponent<Rigidbody> ().AddRelativeForce(sideForce,swipeForce,800);
 			// Fallback reload, so a new ball arrives even when the throw hits nothing.
 			Invoke("DestroyAndLoadBall",2.5f);
 			

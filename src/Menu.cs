@@ -336,8 +336,8 @@ public class Menu : MonoBehaviour {
 	/// Scales an inset from the 800x1280 design page to the screen, e.g. a 196-wide button on a
 	/// 400-wide screen gets 400*(196/800) = 98 pixels.
 	/// </summary>
-	void GuiTextureSizer (GUITexture guitextureName, float textureWidth, float textureHeight) {	
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth),
+	void GuiTextureSizer (GUITexture guiTexture, float textureWidth, float textureHeight) {	
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth),
 									 Screen.height * (textureHeight/buildTexPageHeight)); 
 	}	
 }

@@ -189,12 +189,12 @@ public class MoreGameAction : MonoBehaviour
 		}
 	}
 	
-	private IEnumerator LoadTexture(GameObject texturename, string imglink) {
+	private IEnumerator LoadTexture(GameObject slot, string imglink) {
 		WWW www = new WWW (imglink);
 		yield return www;
 		if (www.error == null) {
-			DontDestroyOnLoad (texturename);
-			texturename.GetComponent<GUITexture>().texture= www.texture;					
+			DontDestroyOnLoad (slot);
+			slot.GetComponent<GUITexture>().texture= www.texture;					
 		}
 		else {
 			Debug.Log("Failed To Load");
@@ -286,11 +286,11 @@ public class MoreGameAction : MonoBehaviour
 		ismoreGameShowing=false;
 	}
 	
-	void GuiTextureSizer(GUITexture guitextureName,float textureWidth,float textureHeight)
+	void GuiTextureSizer(GUITexture guiTexture,float textureWidth,float textureHeight)
 	{
 		// Scales a size authored for an 800x1280 layout to the current screen; for example 400
 		// wide on a 1080-wide screen gives 1080 * 0.5 = 540 pixels.
-		guitextureName.pixelInset=new Rect(0,0 ,Screen.width*(textureWidth/buildTexPageWidth),Screen.height*(textureHeight/buildTexPageHeight));
+		guiTexture.pixelInset=new Rect(0,0 ,Screen.width*(textureWidth/buildTexPageWidth),Screen.height*(textureHeight/buildTexPageHeight));
 	}
 	
 	void OpenMoreGame ()

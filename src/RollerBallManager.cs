@@ -37,10 +37,10 @@ public class RollerBallManager : MonoBehaviour
 			lessSwipe = new Vector2 (secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 			Debug.Log (currentSwipe.y);
 
-			float curM = currentSwipe.y;
+			float swipeY = currentSwipe.y;
 			// The vertical drag is clamped to 320..580 pixels before scaling, so a 100px flick and
 			// a 900px flick give forward forces of about 421 and 763.
-			curM = AdjustCurrentM (curM);
+			swipeY = ClampSwipeY (swipeY);
 
 			currentSwipe.Normalize ();
 			// Only upward swipes launch the ball; downward or flat drags are ignored after
@@ -48,29 +48,29 @@ public class RollerBallManager : MonoBehaviour
 			if (currentSwipe.y > 0) {
 				// Sideways force is 200 times the normalized x, so a purely horizontal share of
 				// 0.5 gives 100.
-				CheckCollision (200f * currentSwipe.x, 1000f * (curM / 760f), currentSwipe.x * 100f, lessSwipe);
+				LaunchBall (200f * currentSwipe.x, 1000f * (swipeY / 760f), currentSwipe.x * 100f, lessSwipe);
 				gameObject.GetComponent<AudioSource> ().enabled = true;
 			}
 		}
 	}
 
-	private float AdjustCurrentM (float curM)
+	private float ClampSwipeY (float swipeY)
 	{
-		if (curM < 320) {
-			curM = 320f;
+		if (swipeY < 320) {
+			swipeY = 320f;
 		}
-		if (curM > 580) {
-			curM = 580f;
+		if (swipeY > 580) {
+			swipeY = 580f;
 		}
 
-		return curM;
+		return swipeY;
 	}
 
-	private void CheckCollision (float firstP, float secondP, float xangle, Vector2 lessSwipe)
+	private void LaunchBall (float sideForce, float swipeForce, float xangle, Vector2 lessSwipe)
 	{
 		// Each ball launches only once. Later swipes on this ball are ignored.
 		if (ballHitCount == 0) {
-			transform.GetComponent<Rigidbody> ().AddRelativeForce (firstP, 0f, secondP);
+			transform.GetComponent<Rigidbody> ().AddRelativeForce (sideForce, 0f, swipeForce);
 			// Fallback reload if the ball touches nothing that schedules one within 5 seconds.
 			Invoke ("DestroyAndLoadBalls", 5f);
 			ballHitCount++;

@@ -5,7 +5,7 @@ using System.IO;
 
 public class WhatsUpShare : MonoBehaviour {
 	private bool isProcessing;
-	private AndroidJavaClass jo;
+	private AndroidJavaClass shareClass;
 
 	public GUIText getTexture;
 	public Texture2D screenTexture;
@@ -29,8 +29,8 @@ public class WhatsUpShare : MonoBehaviour {
 			AndroidJavaObject currentActivity =unity.GetStatic<AndroidJavaObject>("currentActivity");
 			
 			// Sharing goes to a Java static method, which receives only the current activity.
-			jo = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
-			jo.CallStatic ("ShareMeClick",currentActivity);
+			shareClass = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
+			shareClass.CallStatic ("ShareMeClick",currentActivity);
 		}
 		
 	}
